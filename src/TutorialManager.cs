@@ -276,8 +276,8 @@ public class TutorialManager : MonoBehaviour
             }
             else if (popUpIndex == 10)
             {
-                spitzerSetup.sphereParents[1].GetComponentInChildren<Collider>().enabled = true;
-                spitzerSetup.sphereParents[2].GetComponentInChildren<Collider>().enabled = true;
+                spitzerSetup.sphereParents[1].GetComponentInChildren<Collider>(true).enabled = true;
+                spitzerSetup.sphereParents[2].GetComponentInChildren<Collider>(true).enabled = true;
                 //Vector3.one --> visible.
                 spitzerSetup.sphereParents[1].transform.localScale = Vector3.one;
                 spitzerSetup.sphereParents[2].transform.localScale = Vector3.one;
