@@ -287,6 +287,10 @@ namespace UnityEngine
 
         public Transform parent { get; private set; }
 
+        public int childCount => children.Count;
+
+        public Transform GetChild(int index) => children[index];
+
         public Vector3 lossyScale => parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale);
 
         public Vector3 position
