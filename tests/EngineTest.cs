@@ -101,6 +101,12 @@ public abstract class EngineTest
         Assert.InRange(actual, expected - tolerance, expected + tolerance);
     }
 
+    protected static void AssertNear(Color expected, Color actual)
+    {
+        AssertNear(new Vector3(expected.r, expected.g, expected.b), new Vector3(actual.r, actual.g, actual.b));
+        AssertNear(expected.a, actual.a);
+    }
+
     protected static void AssertNear(Vector3 expected, Vector3 actual, float tolerance = 0.01f)
     {
         Assert.True((expected - actual).magnitude <= tolerance, $"expected {expected}, got {actual}");
