@@ -394,10 +394,5 @@ namespace UnityEngine
                 rotation = Quaternion.LookRotation(direction, Vector3.up);
             }
         }
-
-        internal override void OnCloned()
-        {
-            throw new InvalidOperationException("A transform is copied with its object.");
-        }
     }
 }

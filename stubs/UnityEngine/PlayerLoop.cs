@@ -62,12 +62,10 @@ namespace UnityEngine
 
     public static class Time
     {
+        // Inside FixedUpdate, the fixed step.
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
-        public static float fixedDeltaTime => 0.02f;
-        public static float time => (float)EngineHost.scaledTime;
-        public static float unscaledTime => (float)EngineHost.unscaledTime;
         public static float timeScale { get; set; } = 1f;
+        internal const float fixedDeltaTime = 0.02f;
     }
 
     public enum KeyCode
@@ -173,7 +171,7 @@ namespace UnityEngine
             frameCount = 0;
             scaledTime = unscaledTime = fixedTime = 0;
             Time.timeScale = 1f;
-            Time.deltaTime = Time.unscaledDeltaTime = 0f;
+            Time.deltaTime = 0f;
             Input.Reset();
             OVRInput.Reset();
             OVRHaptics.Reset();
@@ -197,7 +195,6 @@ namespace UnityEngine
             Input.BeginFrame();
             OVRInput.BeginFrame();
             SteamVR_Controller.BeginFrame();
-            Time.unscaledDeltaTime = step;
             unscaledTime += step;
             float scaledStep = step * Time.timeScale;
             scaledTime += scaledStep;

@@ -190,7 +190,6 @@ namespace UnityEngine
         double startTime;
 
         public float volume = 1f;
-        public AudioClip clip;
 
         // Playing once started (after its delay) and neither paused nor stopped.
         public bool isPlaying => playing && !paused && EngineHost.scaledTime >= startTime - 1e-4;
