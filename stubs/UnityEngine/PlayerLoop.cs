@@ -237,10 +237,11 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> Running() => GameObject.scene.ToList()
+        // Taken whole before any script runs, so scripts may add or destroy objects meanwhile.
+        static List<MonoBehaviour> Running() => GameObject.scene
             .Where(gameObject => gameObject.activeInHierarchy)
-            .SelectMany(gameObject => gameObject.components.OfType<MonoBehaviour>().ToList())
-            .Where(behaviour => behaviour.enabled && behaviour.gameObject.activeInHierarchy && behaviour.gameObject.components.Contains(behaviour))
+            .SelectMany(gameObject => gameObject.components.OfType<MonoBehaviour>())
+            .Where(behaviour => behaviour.enabled)
             .ToList();
 
         // Steps a coroutine to its next yield; false once it has finished.
