@@ -445,7 +445,7 @@ public class SpitzerSetupScript : MonoBehaviour
         ShowImages();
         SpawnTargets();
         // Points Shoot at the rows of the batch just spawned.
-        spitzerIndex = spawnAmount;
+        spitzerIndex += spawnAmount;
         buttonReady = true;
     }
 

@@ -102,7 +102,7 @@ public class Test03Script : MonoBehaviour
             SpawnTargets();
 
             counter = 0;
-            spitzerIndex = spawnAmount;
+            spitzerIndex += spawnAmount;
         }
     }
 

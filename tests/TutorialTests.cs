@@ -162,4 +162,32 @@ public class TutorialTests : EngineTest
         Assert.True(before == telescope.rotation);
         Assert.Equal(12, scene.tutorial.popUpIndex);
     }
+
+    [Fact]
+    public void ThreeBatchesOfTwoAreEachCountedAndDownlinkedIntoTheGallery()
+    {
+        // The setup and steering scripts as the tutorial joins them, without its steps; the rows
+        // lie 45 degrees of turn apart, rows 3 and 5 a little above and below the level.
+        scene.tutorial.enabled = false;
+        scene.setup.spawnAmount = 2;
+        scene.control.localSpeed = scene.control.globalSpeed = 90;
+        Play();
+        scene.setup.SpawnTargets();
+        string turn = "axis Vertical -1\nwait 0.5\naxis Vertical 0";
+        string up = "axis Horizontal -1\nwait 0.04\naxis Horizontal 0", down = "axis Horizontal 1\nwait 0.04\naxis Horizontal 0";
+        string[][] batches = { new[] { "wait 0.1", turn }, new[] { turn, up, turn }, new[] { down, turn, down, turn } };
+
+        for (int batch = 0; batch < 3; batch++)
+        {
+            Play(batches[batch]);
+            Assert.Equal(2, scene.setup.counter);
+            Play("button One R", "wait 2.1");
+            Assert.Equal(0, scene.setup.counter);
+            for (int row = 2 * batch; row < 2 * batch + 2; row++)
+            {
+                Assert.Equal("T-0" + (row + 1), scene.Slot(row % 3, row / 3).GetComponentsInChildren<Text>()[0].text);
+            }
+        }
+        Assert.Empty(EngineHost.errors);
+    }
 }
