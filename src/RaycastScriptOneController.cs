@@ -342,17 +342,19 @@ public class RaycastScriptOneController : MonoBehaviour
         {
             Debug.Log(hit.transform.name);
 
-            // Hitting a collider with any other tag leaves a_Fading as it is. The flag is cleared
-            // only when the ray hits nothing within range.
+            // Hitting a collider with any other tag, or nothing within range, clears the flag.
             if (hit.collider.tag == "TargetA")
             {
                 a_Fading = true;
 
             }
+            else
+            {
+                a_Fading = false;
+            }
         }
         else
         {
-            // Only a ray that hits nothing clears the flag.
             a_Fading = false;
         }
     }
@@ -367,6 +369,10 @@ public class RaycastScriptOneController : MonoBehaviour
             {
                 b_Fading = true;
 
+            }
+            else
+            {
+                b_Fading = false;
             }
         }
         else
@@ -386,6 +392,10 @@ public class RaycastScriptOneController : MonoBehaviour
                 c_Fading = true;
 
             }
+            else
+            {
+                c_Fading = false;
+            }
         }
         else
         {
@@ -403,6 +413,10 @@ public class RaycastScriptOneController : MonoBehaviour
             {
                 d_Fading = true;
 
+            }
+            else
+            {
+                d_Fading = false;
             }
         }
         else
@@ -422,6 +436,10 @@ public class RaycastScriptOneController : MonoBehaviour
             {
                 e_Fading = true;
 
+            }
+            else
+            {
+                e_Fading = false;
             }
         }
         else

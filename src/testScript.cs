@@ -25,8 +25,8 @@ public class testScript : MonoBehaviour
     public MeshRenderer[] planetRenderer;
 
     /// <summary>
-    /// Fading means the ray hit that planet's tag. Only a miss of everything within range clears
-    /// it, so a hit on another collider leaves it as it was.
+    /// Fading means the ray hit that planet's tag. A hit on another collider, or a miss of
+    /// everything within range, clears it.
     /// </summary>
     bool a_Fading, b_Fading, c_Fading, d_Fading, e_Fading;
     /// <summary>
@@ -358,6 +358,10 @@ public class testScript : MonoBehaviour
                 a_Fading = true;
                 Debug.Log("Contact made");
             }
+            else
+            {
+                a_Fading = false;
+            }
         }
         else
         {
@@ -377,6 +381,10 @@ public class testScript : MonoBehaviour
             {
                 b_Fading = true;
                 Debug.Log("Contact made");
+            }
+            else
+            {
+                b_Fading = false;
             }
         }
         else
@@ -398,6 +406,10 @@ public class testScript : MonoBehaviour
 
                 Debug.Log("Contact made");
             }
+            else
+            {
+                c_Fading = false;
+            }
         }
         else
         {
@@ -418,6 +430,10 @@ public class testScript : MonoBehaviour
 
                 Debug.Log("Contact made");
             }
+            else
+            {
+                d_Fading = false;
+            }
         }
         else
         {
@@ -437,6 +453,10 @@ public class testScript : MonoBehaviour
             {
                 e_Fading = true;
                 Debug.Log("Contact made");
+            }
+            else
+            {
+                e_Fading = false;
             }
         }
         else

@@ -106,6 +106,10 @@ public class testsScript : MonoBehaviour
                 a_Fading = true;
                 Debug.Log("Contact made");
             }
+            else
+            {
+                a_Fading = false;
+            }
         }
         else
         {
@@ -126,6 +130,10 @@ public class testsScript : MonoBehaviour
                 b_Fading = true;
                 Debug.Log("Contact made");
             }
+            else
+            {
+                b_Fading = false;
+            }
         }
         else
         {
@@ -144,6 +152,10 @@ public class testsScript : MonoBehaviour
                 c_Fading = true;
 
                 Debug.Log("Contact made");
+            }
+            else
+            {
+                c_Fading = false;
             }
         }
         else

@@ -52,6 +52,11 @@ public class GazeTests : EngineTest
         AssertNear(0f, gaze.planetText[0].canvasRenderer.GetAlpha());
         AssertNear(lit, gaze.ringRenderer[1].color);
         AssertNear(gaze.targetPosB, gaze.illImage.transform.localPosition);
+
+        // Straight on to C, with no empty sky between: B lets go.
+        Look(gaze.cam, 120, 1);
+        AssertNear(plain, gaze.ringRenderer[1].color);
+        AssertNear(lit, gaze.ringRenderer[2].color);
     }
 
     [Fact]
@@ -89,5 +94,16 @@ public class GazeTests : EngineTest
         AssertNear(lit, map.ringRenderer[2].material.color);
         AssertNear(0f, single.a_Image.canvasRenderer.GetAlpha());
         AssertNear(0f, single.b_Image.canvasRenderer.GetAlpha());
+
+        // Straight from planet to planet, with no empty sky between: each lets go of the last.
+        Look(map.cam.gameObject, 60, 1);
+        AssertNear(plain, map.ringRenderer[2].material.color);
+        AssertNear(1f, single.b_Image.canvasRenderer.GetAlpha());
+        Look(map.cam.gameObject, 0, 1);
+        AssertNear(plain, map.ringRenderer[1].material.color);
+        AssertNear(0f, single.b_Image.canvasRenderer.GetAlpha());
+        Look(map.cam.gameObject, 60, 1);
+        AssertNear(plain, map.ringRenderer[0].material.color);
+        AssertNear(0f, single.a_Image.canvasRenderer.GetAlpha());
     }
 }
