@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Pressing B turns the telescope toward target for delay seconds, then eases it back to the
-/// rotation it had when B was pressed.
+/// rotation it had when B was pressed. A press during a downlink aims again and restarts the wait.
 /// </summary>
 public class DownlinkScript : MonoBehaviour
 {
@@ -21,6 +21,7 @@ public class DownlinkScript : MonoBehaviour
 
     bool downlinkActive;
     bool getRotation;
+    Coroutine waitThenRotate;
 
     void Start()
     {
@@ -31,7 +32,7 @@ public class DownlinkScript : MonoBehaviour
         LookAt();
 
         // Captures the starting rotation in the same frame as the B press, before any turning, and
-        // only once per press.
+        // only for a press that starts a downlink.
         if (downlinkActive && getRotation)
         {
             defaultRotation = telescope.transform.rotation;
@@ -57,15 +58,19 @@ public class DownlinkScript : MonoBehaviour
         {
             // The aim is fixed at the press, so a target that moves afterwards is not followed.
             destinationPos = Quaternion.LookRotation(target.transform.position - telescope.transform.position, Vector3.up);
+            getRotation = !downlinkActive;
             downlinkActive = true;
-            getRotation = true;
             Begin();
         }
     }
 
     void Begin()
     {
-        StartCoroutine(WaitThenRotate(delay));
+        if (waitThenRotate != null)
+        {
+            StopCoroutine(waitThenRotate);
+        }
+        waitThenRotate = StartCoroutine(WaitThenRotate(delay));
     }
 
     IEnumerator WaitThenRotate(float waitTime)

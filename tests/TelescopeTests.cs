@@ -222,6 +222,8 @@ public class TelescopeTests : EngineTest
         });
         Frame();
         Key(KeyCode.B);
+        Run(0.5f);
+        Key(KeyCode.B);
         Run(0.9f);
         Assert.True(downlink.downlinkAnim.GetBool("downlinkActive"));
         Assert.InRange(Quaternion.Angle(downlink.telescope.transform.rotation, Quaternion.Euler(0, 90, 0)), 0f, 10f);

@@ -58,6 +58,11 @@ namespace UnityEngine
             }
             return coroutine;
         }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            EngineHost.coroutines.Remove(routine);
+        }
     }
 
     public static class Time
