@@ -409,14 +409,15 @@ public class TutorialManager : MonoBehaviour
 
                 nextButton.SetText("Finish");
 
-            }else if (popUpIndex == 21)
+            }else if (popUpIndex == 21 && isTriggered != true)
                 {
                     // The final step fades out the music and the view, then loads the scene at
-                    // build index 4.
+                    // build index 4. It sets isTriggered, which Advance cleared, so this runs once.
                     spitzerSetup.HideCanvas();
                     soundManagerScript.FadeOut(soundManagerScript.musicTrack, soundManagerScript.fadeDuration, 0f);
                     FadeOut();
                     StartCoroutine(LoadAsynchronously());
+                    isTriggered = true;
                 }
             }
         else

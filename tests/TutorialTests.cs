@@ -43,6 +43,7 @@ public class TutorialTests : EngineTest
         int[] shown = output.Split('\n').Where(line => line.StartsWith("Pop-up ")).Select(line => int.Parse(line.Split(' ', ':')[1])).ToArray();
         Assert.Equal(Enumerable.Range(0, 22), shown);
         Assert.Equal(4, SceneManager.lastLoadedIndex);
+        Assert.Equal(0f, scene.tutorial.GetComponent<SoundManager>().musicTrack.volume);
         Assert.Equal("Finish", scene.tutorial.nextButton.text);
         Assert.Empty(EngineHost.errors);
     }
