@@ -42,8 +42,8 @@ public class camControlScriptVive : MonoBehaviour
         // each press gives one snap.
         if (device01.GetPressDown(SteamVR_Controller.ButtonMask.Touchpad))
         {
-            // x above 0.7 adds rotationValue. Any other x, centre included, goes to the branch
-            // that subtracts it.
+            // x above 0.7 adds rotationValue and x below -0.7 subtracts it; a press nearer the
+            // centre does not turn.
             if (touchpad.x > 0.7f)
             {
                 if (isActive)
@@ -59,7 +59,7 @@ public class camControlScriptVive : MonoBehaviour
                     isActive = false;
                 }
             }
-            else if (touchpad.x < 0.7f)
+            else if (touchpad.x < -0.7f)
             {
                 if (isActive)
                 {

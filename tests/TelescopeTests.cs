@@ -128,6 +128,12 @@ public class TelescopeTests : EngineTest
         device.SetAxis(new Vector2(0, 0));
         device.Press(SteamVR_Controller.ButtonMask.Touchpad);
         Frame();
+        AssertNear(30, touchpad.localCam.transform.localEulerAngles.y);
+        device.Release(SteamVR_Controller.ButtonMask.Touchpad);
+        Frame();
+        device.SetAxis(new Vector2(-0.9f, 0));
+        device.Press(SteamVR_Controller.ButtonMask.Touchpad);
+        Frame();
         AssertNear(0, touchpad.localCam.transform.localEulerAngles.y);
     }
 
