@@ -20,14 +20,15 @@ public class rotateTest : MonoBehaviour
 
     public void ControlSlider()
     {
+        // One slider unit, a full turn, per second that the axis is held.
         if (Input.GetAxis("Horizontal") > 0)
         {
-            slider.value += 1;
+            slider.value += Time.deltaTime;
         }
 
         if (Input.GetAxis("Horizontal") < 0)
         {
-            slider.value -= 1;
+            slider.value -= Time.deltaTime;
         }
     }
 

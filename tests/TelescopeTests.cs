@@ -262,9 +262,9 @@ public class TelescopeTests : EngineTest
         rotateTest rotate = Make<rotateTest>();
         Input.SetAxis("Horizontal", 1);
         Frame(3);
-        Assert.Equal(3, rotate.slider.value);
-        rotate.OnSliderChanged(0.25f);
-        Assert.True(Quaternion.Euler(90, 0, 0) == rotate.objectToRotate.transform.rotation);
+        AssertNear(0.06f, rotate.slider.value);
+        rotate.OnSliderChanged(rotate.slider.value);
+        Assert.True(Quaternion.Euler(21.6f, 0, 0) == rotate.objectToRotate.transform.rotation);
     }
 
     [Fact]
