@@ -56,7 +56,7 @@ public class SnapToScript : MonoBehaviour
 
             scale.x = Mathf.Clamp(cube.transform.localScale.x + scalingSpeed, min.x, max.x);
             scale.y = Mathf.Clamp(cube.transform.localScale.y + scalingSpeed, min.y, max.y);
-            scale.z = Mathf.Clamp(cube.transform.localScale.z + scalingSpeed, min.x, max.z);
+            scale.z = Mathf.Clamp(cube.transform.localScale.z + scalingSpeed, min.z, max.z);
 
             cube.transform.localScale = scale;
         }
@@ -67,7 +67,7 @@ public class SnapToScript : MonoBehaviour
 
             scale.x = Mathf.Clamp(cube.transform.localScale.x - scalingSpeed, min.x, max.x);
             scale.y = Mathf.Clamp(cube.transform.localScale.y - scalingSpeed, min.y, max.y);
-            scale.z = Mathf.Clamp(cube.transform.localScale.z - scalingSpeed, min.x, max.z);
+            scale.z = Mathf.Clamp(cube.transform.localScale.z - scalingSpeed, min.z, max.z);
             
             cube.transform.localScale = scale;
         }
@@ -103,9 +103,8 @@ public class SnapToScript : MonoBehaviour
 
     void OrbitPlanets()
     {
-        // Get reports the held state, so isActive flips on every fixed step while button One is
-        // down.
-        if (OVRInput.Get(OVRInput.Button.One))
+        // GetDown reports only the press, so each press of button One flips isActive once.
+        if (OVRInput.GetDown(OVRInput.Button.One))
         {
             isActive = !isActive;
         }

@@ -36,10 +36,6 @@ public static class OVRInput
     static readonly Dictionary<(Axis1D, Controller), float> axes = new Dictionary<(Axis1D, Controller), float>();
 
     // Without a controller, either hand counts.
-    public static bool Get(Button button) => held.Any(pair => pair.Item1 == button);
-
-    public static bool Get(Button button, Controller controller) => held.Contains((button, controller));
-
     public static bool GetDown(Button button) => down.Any(pair => pair.Item1 == button);
 
     public static bool GetDown(Button button, Controller controller) => down.Contains((button, controller));

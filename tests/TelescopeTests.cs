@@ -160,7 +160,7 @@ public class TelescopeTests : EngineTest
         AssertNear(new Vector3(0.5f, 0.5f, 0.5f), model.cube.transform.localScale);
         Input.SetAxis("Vertical", -1);
         Frame(60);
-        AssertNear(new Vector3(0.05f, 0.05f, 0.05f), model.cube.transform.localScale);
+        AssertNear(new Vector3(0.05f, 0.05f, 0.5f), model.cube.transform.localScale);
         Input.SetAxis("Vertical", 0);
 
         Input.SetAxis("Horizontal", 1);
@@ -177,7 +177,9 @@ public class TelescopeTests : EngineTest
         AssertNear(new Vector3(1, 2, 3), model.cube.transform.position);
         Assert.True(Quaternion.Euler(0, 40, 0) == model.cube.transform.rotation);
 
-        Touch(OVRInput.Button.One, OVRInput.Controller.RTouch);
+        OVRInput.Press(OVRInput.Button.One, OVRInput.Controller.RTouch);
+        Frame(4);
+        OVRInput.Release(OVRInput.Button.One, OVRInput.Controller.RTouch);
         Quaternion stopped = model.planets[3].transform.rotation;
         Run(1);
         Assert.True(stopped == model.planets[3].transform.rotation);
