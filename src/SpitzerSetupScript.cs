@@ -309,7 +309,7 @@ public class SpitzerSetupScript : MonoBehaviour
             return;
         }
         int i;
-        for (i = sphereIndex; i < sphereIndex + spawnAmount; i++)
+        for (i = sphereIndex; i < Mathf.Min(sphereIndex + spawnAmount, maxTargets); i++)
         {
 
 
@@ -359,7 +359,7 @@ public class SpitzerSetupScript : MonoBehaviour
         if (Physics.SphereCast(ray, radius, out hit, range))
         {
 
-            for (i = spitzerIndex; i < spitzerIndex + spawnAmount; i++)
+            for (i = spitzerIndex; i < Mathf.Min(spitzerIndex + spawnAmount, maxTargets); i++)
             {
 
 

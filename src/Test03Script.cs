@@ -232,7 +232,7 @@ public class Test03Script : MonoBehaviour
             return;
         }
 
-        for(int i = sphereIndex; i < sphereIndex + spawnAmount; i++)
+        for(int i = sphereIndex; i < Mathf.Min(sphereIndex + spawnAmount, maxTargets); i++)
         {
             sphereParents[i] = Instantiate(empty);
             sphereParents[i].transform.localPosition = Vector3.zero;
@@ -267,7 +267,7 @@ public class Test03Script : MonoBehaviour
 
         if(Physics.Raycast(spitzer.transform.position, spitzer.transform.forward, out RaycastHit hit, range))
         {
-            for(int i = spitzerIndex; i < spitzerIndex + spawnAmount; i++)
+            for(int i = spitzerIndex; i < Mathf.Min(spitzerIndex + spawnAmount, maxTargets); i++)
             {
                 if(hit.collider.name == sphereVariable[i].name)
                 {

@@ -149,7 +149,7 @@ public class MiscTests : EngineTest
             t.imagePrefab = new[] { slot, slot, slot };
             t.spriteArray = new[] { new Sprite("0"), new Sprite("1"), new Sprite("2"), new Sprite("3"), new Sprite("4"), new Sprite("5") };
             t.maxImages = 2;
-            t.maxTargets = 6;
+            t.maxTargets = 5;
             t.spawnAmount = 3;
             t.spherePrefab = sphere;
         });
@@ -162,6 +162,10 @@ public class MiscTests : EngineTest
             Frame();
         }
         Key(KeyCode.A);
+        // The last batch holds only rows 3 and 4; row 4 lies straight down.
+        batch.spitzer.transform.rotation = Quaternion.LookRotation(Vector3.down, Vector3.forward);
+        Frame();
+        Assert.Empty(EngineHost.errors);
 
         Button picture = batch.panel[1].GetComponentInChildren<Button>();
         Assert.True(picture.interactable);

@@ -164,18 +164,24 @@ public class TutorialTests : EngineTest
         Assert.Equal(12, scene.tutorial.popUpIndex);
     }
 
-    [Fact]
-    public void ThreeBatchesOfTwoAreEachCountedAndDownlinkedIntoTheGallery()
+    // Steering commands for the setup and steering scripts as the tutorial joins them, without its
+    // steps; the rows lie 45 degrees of turn apart, rows 3 and 5 a little above and below the level.
+    const string turn = "axis Vertical -1\nwait 0.5\naxis Vertical 0";
+    const string up = "axis Horizontal -1\nwait 0.04\naxis Horizontal 0", down = "axis Horizontal 1\nwait 0.04\naxis Horizontal 0";
+
+    void SpawnInBatchesOf(int spawnAmount)
     {
-        // The setup and steering scripts as the tutorial joins them, without its steps; the rows
-        // lie 45 degrees of turn apart, rows 3 and 5 a little above and below the level.
         scene.tutorial.enabled = false;
-        scene.setup.spawnAmount = 2;
+        scene.setup.spawnAmount = spawnAmount;
         scene.control.localSpeed = scene.control.globalSpeed = 90;
         Play();
         scene.setup.SpawnTargets();
-        string turn = "axis Vertical -1\nwait 0.5\naxis Vertical 0";
-        string up = "axis Horizontal -1\nwait 0.04\naxis Horizontal 0", down = "axis Horizontal 1\nwait 0.04\naxis Horizontal 0";
+    }
+
+    [Fact]
+    public void ThreeBatchesOfTwoAreEachCountedAndDownlinkedIntoTheGallery()
+    {
+        SpawnInBatchesOf(2);
         string[][] batches = { new[] { "wait 0.1", turn }, new[] { turn, up, turn }, new[] { down, turn, down, turn } };
 
         for (int batch = 0; batch < 3; batch++)
@@ -189,6 +195,17 @@ public class TutorialTests : EngineTest
                 Assert.Equal("T-0" + (row + 1), scene.Slot(row % 3, row / 3).GetComponentsInChildren<Text>()[0].text);
             }
         }
+        Assert.Empty(EngineHost.errors);
+    }
+
+    [Fact]
+    public void ALastBatchShorterThanSpawnAmountIsSpawnedAndCounted()
+    {
+        SpawnInBatchesOf(4);
+        Play("wait 0.1", turn, turn, up, turn);
+        Assert.Equal(4, scene.setup.counter);
+        Play("button One R", "wait 2.1", down, turn);
+        Assert.Equal(1, scene.setup.counter);
         Assert.Empty(EngineHost.errors);
     }
 }

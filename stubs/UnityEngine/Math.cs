@@ -318,6 +318,8 @@ namespace UnityEngine
 
         public static float Abs(float value) => MathF.Abs(value);
 
+        public static int Min(int a, int b) => Math.Min(a, b);
+
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 
         // Turns the short way round: the difference is brought into -180..180 first.
