@@ -78,8 +78,8 @@ public class Test01Script : MonoBehaviour
 
     void SpawnTargets()
     {
-        // Rebuilt on each spawn, so KillTargets reaches only the most recent target.
-        parentObject = new GameObject[ReferenceData.sheet1.Length];
+        // Made on the first spawn only, so KillTargets reaches every target spawned.
+        parentObject ??= new GameObject[ReferenceData.sheet1.Length];
 
         if(index >= maxTargets)
         {

@@ -100,7 +100,7 @@ public class MiscTests : EngineTest
     }
 
     [Fact]
-    public void SpawnPrototypeFillsEachTargetsPictureSlotAndKillsTheLatest()
+    public void SpawnPrototypeFillsEachTargetsPictureSlotAndKillsThemAll()
     {
         Sprite[] sprites = { new Sprite("0"), new Sprite("1"), new Sprite("2"), new Sprite("3") };
         Test01Script spawner = Make<Test01Script>(t =>
@@ -123,7 +123,7 @@ public class MiscTests : EngineTest
         Assert.Equal(4, spawner.skyboxBase.transform.childCount);
 
         Key(KeyCode.A);
-        Assert.Equal(3, spawner.skyboxBase.transform.childCount);
+        Assert.Equal(0, spawner.skyboxBase.transform.childCount);
     }
 
     [Fact]
