@@ -84,7 +84,7 @@ public class RaycastScriptOneController : MonoBehaviour
     public Vector3 targetPosD = new Vector3(0, -169.5f, 0);
     public Vector3 targetScaleD = new Vector3(0.78f, 0.78f, 0.78f);
 
-    [Header("Planet D")]
+    [Header("Planet E")]
     public Vector3 targetAngleE = new Vector3(0, 0, -22.4f);
     public Vector3 targetPosE = new Vector3(0, -228.9f, 0);
     public Vector3 targetScaleE = new Vector3(0.91f, 0.91f, 0.91f);
