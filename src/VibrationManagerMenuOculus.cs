@@ -24,7 +24,7 @@ public class VibrationManagerMenuOculus : MonoBehaviour
             }
             else
             {
-                clip.WriteSample((byte)0);
+                clip.WriteSample(0);
             }
         }
 
