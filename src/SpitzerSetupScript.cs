@@ -62,7 +62,7 @@ public class SpitzerSetupScript : MonoBehaviour
     public GameObject spherePrefab;
     public GameObject empty;
     public GameObject[] sphereParents;
-    GameObject[] sphereVariable;
+    GameObject[] spheres;
 
     int sphereIndex;
 
@@ -301,7 +301,7 @@ public class SpitzerSetupScript : MonoBehaviour
         // Reallocated on every call, so only the current batch is reachable; MoveBack destroys the
         // previous batch before calling this.
         sphereParents = new GameObject[maxTargets];
-        sphereVariable = new GameObject[maxTargets];
+        spheres = new GameObject[maxTargets];
 
 
         if (sphereIndex >= maxTargets)
@@ -326,13 +326,13 @@ public class SpitzerSetupScript : MonoBehaviour
             Quaternion localRot = Quaternion.Euler(ReferenceData.sheet1[i].rotation);
             sphereParents[i].transform.localRotation = localRot;
 
-            // Sphere Variable transform Values and Parent Setup.
-            sphereVariable[i] = Instantiate(spherePrefab);
-            sphereVariable[i].transform.SetParent(sphereParents[i].transform);
-            sphereVariable[i].transform.localPosition = new Vector3(-1.0f, 0.0f, 0.0f);
-            sphereVariable[i].transform.localRotation = Quaternion.Euler(0, 90, 0);
+            // Sphere transform values and parent setup.
+            spheres[i] = Instantiate(spherePrefab);
+            spheres[i].transform.SetParent(sphereParents[i].transform);
+            spheres[i].transform.localPosition = new Vector3(-1.0f, 0.0f, 0.0f);
+            spheres[i].transform.localRotation = Quaternion.Euler(0, 90, 0);
             // rename each sphere to assign correct material
-            sphereVariable[i].name = i.ToString();
+            spheres[i].name = i.ToString();
         }
         sphereIndex = i;
 
@@ -365,7 +365,7 @@ public class SpitzerSetupScript : MonoBehaviour
 
                 // Spheres are named by their sheet row, so the name identifies the row; only rows
                 // spitzerIndex to spitzerIndex + spawnAmount - 1 count.
-                if (hit.collider.name == sphereVariable[i].name)
+                if (hit.collider.name == spheres[i].name)
                 {
                     // An inactive parent takes its collider out of later casts, so each target is
                     // counted once.

@@ -59,7 +59,7 @@ public class Test03Script : MonoBehaviour
     public GameObject spherePrefab;
     public GameObject empty;
     private GameObject[] sphereParents;
-    private GameObject[] sphereVariable;
+    private GameObject[] spheres;
     private int sphereIndex;
 
     [Header("Spitzer")]
@@ -224,7 +224,7 @@ public class Test03Script : MonoBehaviour
     public void SpawnTargets()
     {
         sphereParents = new GameObject[maxTargets];
-        sphereVariable = new GameObject[maxTargets];
+        spheres = new GameObject[maxTargets];
 
         if (sphereIndex >= maxTargets)
         {
@@ -240,12 +240,12 @@ public class Test03Script : MonoBehaviour
             Quaternion rot = Quaternion.Euler(ReferenceData.sheet1[i].rotation);
             sphereParents[i].transform.localRotation = rot;
 
-            sphereVariable[i] = Instantiate(spherePrefab);
-            sphereVariable[i].transform.SetParent(sphereParents[i].transform);
-            sphereVariable[i].transform.localPosition = new Vector3(-1f, 0, 0);
-            sphereVariable[i].transform.localRotation = Quaternion.identity;
+            spheres[i] = Instantiate(spherePrefab);
+            spheres[i].transform.SetParent(sphereParents[i].transform);
+            spheres[i].transform.localPosition = new Vector3(-1f, 0, 0);
+            spheres[i].transform.localRotation = Quaternion.identity;
             // The name is the row index, which Shoot compares with the hit collider's name.
-            sphereVariable[i].name = i.ToString();
+            spheres[i].name = i.ToString();
         }
 
         sphereIndex = sphereIndex + spawnAmount;
@@ -269,7 +269,7 @@ public class Test03Script : MonoBehaviour
         {
             for(int i = spitzerIndex; i < Mathf.Min(spitzerIndex + spawnAmount, maxTargets); i++)
             {
-                if(hit.collider.name == sphereVariable[i].name)
+                if(hit.collider.name == spheres[i].name)
                 {
                     // Deactivating the parent takes the sphere out of later raycasts, so each
                     // target counts once.
