@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Test01Script : MonoBehaviour
 {
-    private GameObject myNewSmoke;
+    private GameObject newTarget;
     private GameObject[] parentObject;
 
     public GameObject prefab;
@@ -97,10 +97,10 @@ public class Test01Script : MonoBehaviour
             Quaternion rot = Quaternion.Euler(ReferenceData.sheet1[i].rotation);
             parentObject[i].transform.localRotation = rot;
 
-            myNewSmoke = Instantiate(prefab);
-            myNewSmoke.transform.SetParent(parentObject[i].transform);
-            myNewSmoke.transform.localPosition = new Vector3(-1f, 0, 0);
-            myNewSmoke.transform.localRotation = Quaternion.identity;
+            newTarget = Instantiate(prefab);
+            newTarget.transform.SetParent(parentObject[i].transform);
+            newTarget.transform.localPosition = new Vector3(-1f, 0, 0);
+            newTarget.transform.localRotation = Quaternion.identity;
             
             type = ReferenceData.sheet1[i].type;
             id = ReferenceData.sheet1[i].id;
