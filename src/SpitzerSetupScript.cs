@@ -223,9 +223,9 @@ public class SpitzerSetupScript : MonoBehaviour
         mainImage.sprite = images[panelNumber][buttonValue].sprite;
         exitButton.SetActive(true);
         canvasImage.SetActive(true);
-        Color invisible = mainImage.color;
-        invisible.a = 1f;
-        mainImage.color = invisible;
+        Color opaque = mainImage.color;
+        opaque.a = 1f;
+        mainImage.color = opaque;
         mainId.text = ids[panelNumber][buttonValue].text;
         mainDescription.text = descriptions[panelNumber][buttonValue].text;
 
