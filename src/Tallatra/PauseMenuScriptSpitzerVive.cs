@@ -31,10 +31,10 @@ namespace Tallatra{
         
         // Update is called once per frame
         void Update () {
-            SteamVR_Controller.Device controllerClick01 = SteamVR_Controller.Input((int)trackedObject01.index);
-            SteamVR_Controller.Device controllerClick02 = SteamVR_Controller.Input((int)trackedObject02.index);
-            if (Input.GetKeyDown(KeyCode.P) || controllerClick01.GetPressDown(SteamVR_Controller.ButtonMask.ApplicationMenu) ||
-                controllerClick02.GetPressDown(SteamVR_Controller.ButtonMask.ApplicationMenu)) { //User presses P key or a menu button
+            SteamVR_Controller.Device device01 = SteamVR_Controller.Input((int)trackedObject01.index);
+            SteamVR_Controller.Device device02 = SteamVR_Controller.Input((int)trackedObject02.index);
+            if (Input.GetKeyDown(KeyCode.P) || device01.GetPressDown(SteamVR_Controller.ButtonMask.ApplicationMenu) ||
+                device02.GetPressDown(SteamVR_Controller.ButtonMask.ApplicationMenu)) { //User presses P key or a menu button
                 // The toggle relies on timeScale being exactly 1 or 0. Any other value, such as
                 // slow motion, matches neither branch and the button does nothing.
                 if (Time.timeScale == 1) {
