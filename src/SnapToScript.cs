@@ -95,10 +95,8 @@ public class SnapToScript : MonoBehaviour
 
     void SnapTo()
     {
-        Quaternion r = new Quaternion(sphere.transform.rotation.x, sphere.transform.rotation.y, sphere.transform.rotation.z, sphere.transform.rotation.w);
-        Vector3 v = new Vector3(sphere.transform.position.x, sphere.transform.position.y, sphere.transform.position.z);
         // Copies the sphere's world position and rotation; the cube's scale is left as it is.
-        cube.transform.SetPositionAndRotation(v, r);
+        cube.transform.SetPositionAndRotation(sphere.transform.position, sphere.transform.rotation);
     }
 
     void OrbitPlanets()
@@ -134,11 +132,10 @@ public class SnapToScript : MonoBehaviour
 
     void LookAtPlayer()
     {
-        Vector3 v = new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z);
         foreach(var x in letters)
         {
             // Each letter turns its forward axis toward the target every frame.
-            x.transform.LookAt(v);
+            x.transform.LookAt(target.transform.position);
         }
     }
 
