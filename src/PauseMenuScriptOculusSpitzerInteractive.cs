@@ -32,7 +32,7 @@ public class PauseMenuScriptOculusSpitzerInteractive : MonoBehaviour
             // The menu is placed at the camera only on the toggle press. Its yaw is the camera's
             // minus camRotate's.
             isPaused = !isPaused;
-            pauseMenuParent.transform.position = new Vector3(mainCam.transform.position.x, mainCam.transform.position.y, mainCam.transform.position.z);
+            pauseMenuParent.transform.position = mainCam.transform.position;
             pauseMenuParent.transform.localEulerAngles = new Vector3(0, mainCam.transform.eulerAngles.y - camRotate.transform.eulerAngles.y, 0);
         }
 

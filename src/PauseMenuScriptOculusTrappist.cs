@@ -40,7 +40,7 @@ public class PauseMenuScriptOculusTrappist : MonoBehaviour
         if(Input.GetKeyDown(KeyCode.P) || OVRInput.GetDown(OVRInput.Button.Start))
         {
             isPaused = !isPaused;
-            pauseMenuParent.transform.position = new Vector3(mainCam.transform.position.x, mainCam.transform.position.y, mainCam.transform.position.z);
+            pauseMenuParent.transform.position = mainCam.transform.position;
             pauseMenuParent.transform.localEulerAngles = new Vector3(0, mainCam.transform.eulerAngles.y - camRotate.transform.eulerAngles.y, 0);
         }
 

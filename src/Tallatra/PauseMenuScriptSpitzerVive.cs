@@ -39,7 +39,7 @@ namespace Tallatra{
                 // slow motion, matches neither branch and the button does nothing.
                 if (Time.timeScale == 1) {
                     pauseMenu.SetActive(true);
-                    pauseMenuParent.transform.position = new Vector3(mainCam.transform.position.x, mainCam.transform.position.y, mainCam.transform.position.z);
+                    pauseMenuParent.transform.position = mainCam.transform.position;
                     // Spitzer
                     pauseMenuParent.transform.localEulerAngles = new Vector3(0, mainCam.transform.eulerAngles.y - camRotate.transform.eulerAngles.y, 0);
                     voiceoverControl.Pause();
