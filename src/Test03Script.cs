@@ -147,7 +147,6 @@ public class Test03Script : MonoBehaviour
                 buttons[i][closureIndex].onClick.AddListener(() =>
                 {
                     MaximizeSprite(panelIndex, closureIndex);
-                    return;
                 });
 
                 buttons[i][closureIndex].interactable = false;
