@@ -437,7 +437,7 @@ public class SpitzerSetupScript : MonoBehaviour
 
         foreach (GameObject obj in sphereParents)
         {
-            UnityEngine.Object.Destroy(obj);
+            Destroy(obj);
         }
 
         // TutorialManager waits for counter to return to 0 before leaving steps 11 and 18.
